@@ -1,0 +1,164 @@
+using SyroTec.Models;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace SyroTec
+{
+    public partial class frmDownloadProgress : Form
+    {
+        private List<InstallItem> _Items;
+        private int CurrentItemIndex;
+        AutoResetEvent aResetEvent;
+        public frmDownloadProgress()
+        {
+            InitializeComponent();
+        }
+        public frmDownloadProgress(List<InstallItem> Items)
+        {
+            _Items = Items;            
+            InitializeComponent();
+            CurrentItemIndex = 0;
+            aResetEvent = new AutoResetEvent(false);
+            lbToDo.Items.Clear();
+            foreach (var i in _Items)
+            {
+                lbToDo.Items.Add(i.VisibleName);
+            }
+        }
+
+        private void frmDownloadProgress_Load(object sender, EventArgs e)
+        {
+
+        }
+        public void StartDownload()
+        {
+            foreach (InstallItem Item in _Items)
+            {
+                this.Invoke(new Action(() =>
+                {
+                    lbOperation.Text = "Laster ned:" + Item.FileName;
+                }));
+                string url;
+                if (Item.Type == VersionType.MelrefenService)
+                {
+                    string sv = Item.ServiceVersion.ToString();
+                    url = "http://update.example/MelrefenServer/DownloadServiceEx.php?dbver=" + Item.dbVersion + "&servicever=" + sv;
+                }
+                else
+                {
+                    url = "http://update.example/MelrefenServer/DownloadMelrefenEx.php?dbver=" + Item.dbVersion;
+                }
+                DownloadFileAsync(url, System.IO.Path.Combine(Item.LocalPath, Item.FileName), null, null);
+                aResetEvent.WaitOne();
+                CurrentItemIndex++;
+                System.Windows.Forms.Application.DoEvents();
+            }
+            this.Invoke(new Action(() =>
+            {
+                lbFinished.Items.Add("All nedlasting fullført OK");
+            }));
+            System.Windows.Forms.MessageBox.Show("Nedlasting ferdig");
+            DialogResult = DialogResult.OK;
+        }
+        private void DownloadFileAsync(string url, string _localPath, string _user = null, string _pass = null)
+        {
+            
+            string Filename = System.IO.Path.GetFileNameWithoutExtension(_localPath);
+            this.Invoke(new Action(() =>
+            {
+                lbOperation.Text = "Laster ned " + Filename;
+            }));
+            using (WebClient _client = new WebClient())
+            {
+                _client.DownloadProgressChanged += _client_DownloadProgressChanged;
+                _client.DownloadFileCompleted += _client_DownloadFileCompleted;
+                _client.Proxy = null;
+                try
+                {
+                   
+                    if (_user != null && _pass != null)
+                    {
+                        _client.Credentials = new System.Net.NetworkCredential(_user, _pass);
+                    }
+                    _client.DownloadFileAsync(new Uri(url), _localPath, Filename);                    
+                }
+                catch (UriFormatException ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
+                    aResetEvent.Set();
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
+                    aResetEvent.Set();
+                }
+            }
+        }
+
+        private void _client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            WebClient client = (WebClient)sender;                        
+            try
+            {
+                tools.WriteVersionInfo(_Items[CurrentItemIndex]);
+                this.Invoke(new Action(() =>
+                {
+                    lbOperation.Text = "Nedlasting fullført - " + (string)e.UserState;
+                }));
+                this.Invoke(new Action(() =>
+                {
+                    lbFinished.Items.Add(lbToDo.Items[0].ToString());
+                }));
+                this.Invoke(new Action(() =>
+                {
+                    lbToDo.Items.RemoveAt(0);
+                }));
+                client.DownloadFileCompleted -= _client_DownloadFileCompleted;
+                client.DownloadProgressChanged -= _client_DownloadProgressChanged;
+                client.Dispose();
+                System.Windows.Forms.Application.DoEvents();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+                client.DownloadFileCompleted -= _client_DownloadFileCompleted;
+                client.DownloadProgressChanged -= _client_DownloadProgressChanged;
+                client.Dispose();
+            }
+            finally
+            {
+                aResetEvent.Set();
+            }
+        }
+
+
+        public void _client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            this.Invoke(new Action(() =>
+            {
+                pgDownload.Value = e.ProgressPercentage;
+            }));
+        }
+
+        private void frmDownloadProgress_Activated(object sender, EventArgs e)
+        {
+
+        }
+
+        private void frmDownloadProgress_Shown(object sender, EventArgs e)
+        {
+            Thread o = new Thread(StartDownload);
+            o.Start();
+        }
+
+        private void lbToDo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
