@@ -36,7 +36,11 @@ namespace InstallUtil
 
             using (RegistryKey services = Registry.LocalMachine.CreateSubKey(ServicesPath))
             {
-                bool exists = services.OpenSubKey(name) != null;
+                bool exists;
+                using (RegistryKey service = services.OpenSubKey(name))
+                {
+                    exists = service != null;
+                }
                 if (uninstall)
                 {
                     if (!exists)

@@ -1,9 +1,11 @@
 // Stand-in for the Windows service manager (System.ServiceProcess.ServiceController), which Mono
 // does not implement on Linux: only the members that SyroTec calls. A service is a key under
 // HKLM\SYSTEM\CurrentControlSet\Services whose ImagePath names the program and its arguments.
-// Start runs that program with mono as a process of its own and keeps its process id in a file
-// beside the program, so every process sees the same state. The service is Running while that
-// process lives and answers on its MessageServerPort, else Stopped.
+// Start runs that program with mono as a process of its own and keeps its process id and
+// MessageServerPort in a file beside the program, so every process sees the same state. The
+// service is Running while that process lives and answers on that port, else Stopped. Status
+// opens no Parameters key: with Mono, closing a second handle on a key empties the caller's
+// open handle on it.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -37,16 +39,21 @@ namespace System.ServiceProcess
         {
             get
             {
-                ReadImagePath(out _, out _);
-                return IsRunning() ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+                ReadImagePath(out string program, out _);
+                return IsRunning(program) ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
             }
         }
 
         public void Start()
         {
             ReadImagePath(out string program, out string arguments);
-            if (ProcessAlive())
+            if (ServiceProcess(program, out _) != null)
                 throw new InvalidOperationException("Servicen " + _name + " kjører allerede.");
+            string port;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + _name + @"\Parameters"))
+            {
+                port = key?.GetValue("MessageServerPort")?.ToString() ?? "0";
+            }
             using (Process p = new Process())
             {
                 // A new session of its own, with no terminal or pipe of the caller's, so the
@@ -55,14 +62,14 @@ namespace System.ServiceProcess
                 p.StartInfo.Arguments = "-c 'exec setsid mono \"$0\" \"$@\" </dev/null >/dev/null 2>&1' \"" + program + "\" " + arguments;
                 p.StartInfo.UseShellExecute = false;
                 p.Start();
-                File.WriteAllText(PidFile(program), p.Id.ToString());
+                File.WriteAllText(PidFile(program), p.Id + " " + port);
             }
         }
 
         public void Stop()
         {
             ReadImagePath(out string program, out _);
-            Process process = ServiceProcess(program);
+            Process process = ServiceProcess(program, out _);
             if (process == null)
                 throw new InvalidOperationException("Servicen " + _name + " er ikke startet.");
             process.Kill();
@@ -102,11 +109,14 @@ namespace System.ServiceProcess
             return program + ".pid";
         }
 
-        private Process ServiceProcess(string program)
+        private Process ServiceProcess(string program, out int port)
         {
+            port = 0;
             try
             {
-                Process process = Process.GetProcessById(int.Parse(File.ReadAllText(PidFile(program))));
+                string[] state = File.ReadAllText(PidFile(program)).Split(' ');
+                int.TryParse(state[1], out port);
+                Process process = Process.GetProcessById(int.Parse(state[0]));
                 return process.HasExited ? null : process;
             }
             catch (Exception)
@@ -115,32 +125,23 @@ namespace System.ServiceProcess
             }
         }
 
-        private bool ProcessAlive()
+        private bool IsRunning(string program)
         {
-            ReadImagePath(out string program, out _);
-            return ServiceProcess(program) != null;
-        }
-
-        private bool IsRunning()
-        {
-            if (!ProcessAlive())
+            if (ServiceProcess(program, out int port) == null)
                 return false;
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + _name + @"\Parameters"))
+            if (port <= 0)
+                return true;
+            try
             {
-                if (!int.TryParse(key?.GetValue("MessageServerPort")?.ToString(), out int port) || port <= 0)
+                using (TcpClient client = new TcpClient())
+                {
+                    client.Connect("127.0.0.1", port);
                     return true;
-                try
-                {
-                    using (TcpClient client = new TcpClient())
-                    {
-                        client.Connect("127.0.0.1", port);
-                        return true;
-                    }
                 }
-                catch (SocketException)
-                {
-                    return false;
-                }
+            }
+            catch (SocketException)
+            {
+                return false;
             }
         }
     }
