@@ -417,15 +417,15 @@ namespace SyroTec
                 {
                     parentKey.SetValue("DatabasePath", settings.DatabasePath, RegistryValueKind.String);
                     parentKey.SetValue("DocumentRootPath", settings.DocumentPath, RegistryValueKind.String);
-                    parentKey.SetValue("TFServerPort", settings.MelrefenPort, RegistryValueKind.String);
-                    parentKey.SetValue("MessageServerPort", settings.ServerPort, RegistryValueKind.String);
-                    parentKey.SetValue("Logglevel", 0, RegistryValueKind.String);
+                    parentKey.SetValue("TFServerPort", settings.MelrefenPort.ToString(), RegistryValueKind.String);
+                    parentKey.SetValue("MessageServerPort", settings.ServerPort.ToString(), RegistryValueKind.String);
+                    parentKey.SetValue("Logglevel", "0", RegistryValueKind.String);
                     parentKey.SetValue("DbVersion", "0", RegistryValueKind.String);
                     if (item.ServiceVersion == 2)
                     {
                         parentKey.SetValue("Installversion", "V.2", RegistryValueKind.String);
                         parentKey.SetValue("Installdir", settings.InstallPath, RegistryValueKind.String);
-                        parentKey.SetValue("Numsessions", settings.Sessions, RegistryValueKind.String);
+                        parentKey.SetValue("Numsessions", settings.Sessions.ToString(), RegistryValueKind.String);
                     }
                     else
                         parentKey.SetValue("Installversion", "V.1", RegistryValueKind.String);
