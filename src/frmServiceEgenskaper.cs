@@ -107,7 +107,7 @@ namespace SyroTec
                 if (tools.GetServiceParam(ServiceName).ServerVersion.Equals("V.2"))
                 {
                     rk.SetValue("Installversion", "V.2", RegistryValueKind.String);
-                    rk.SetValue("NumSessions", txtNumSessions.Text, RegistryValueKind.String);
+                    rk.SetValue("Numsessions", txtNumSessions.Text, RegistryValueKind.String);
                 }
                 else
                 {
