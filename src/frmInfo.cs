@@ -72,6 +72,7 @@ namespace SyroTec
                     XmlDocument xmlDocument = new XmlDocument();
                     xmlDocument.XmlResolver = null;
                     xmlDocument.Load(stream);
+                    stream.Close();
                     foreach (XmlNode Node in (vt == VersionType.MelrefenService ? xmlDocument.SelectNodes("/Services/Service") : xmlDocument.SelectNodes("/Cordels/Melrefen")))
                     {
                         InstallItem ii = new InstallItem();

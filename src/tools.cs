@@ -555,6 +555,7 @@ namespace SyroTec
                     Stream data = wc.OpenRead(url);
                     XmlDocument root = new XmlDocument();
                     root.Load(data);
+                    data.Close();
                     XmlNodeList nodes;
                     if (vt == VersionType.MelrefenService)
                         nodes = root.SelectNodes("/Services/Service");
