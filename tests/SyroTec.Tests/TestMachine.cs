@@ -30,6 +30,37 @@ namespace SyroTec.Tests
             Directory.CreateDirectory(ServicesFolder);
         }
 
+        protected MachineTest()
+        {
+            RemoveSetups();
+        }
+
+        /// <summary>
+        /// Removes the setups downloaded beside the program, which under the test host is the
+        /// test host's folder.
+        /// </summary>
+        static void RemoveSetups()
+        {
+            foreach (string folder in new[] { "SetupFiles", "SetupFiles2" })
+            {
+                if (Directory.Exists(Path.Combine(Application.StartupPath, folder)))
+                    Directory.Delete(Path.Combine(Application.StartupPath, folder), true);
+            }
+        }
+
+        /// <summary>
+        /// Downloads the package for dbVersion beside the program as frmDownloadProgress does.
+        /// </summary>
+        protected static InstallItem Setup(string dbVersion, int serviceVersion = 2)
+        {
+            InstallItem item = new InstallItem(0, dbVersion, "20", dbVersion, VersionType.MelrefenService) { ServiceVersion = serviceVersion };
+            item.LocalPath = Path.Combine(Application.StartupPath, serviceVersion == 2 ? "SetupFiles2" : "SetupFiles", dbVersion);
+            tools.PrepareLocalPath(item.LocalPath);
+            tools.DownloadFile("20", Path.Combine(item.LocalPath, item.FileName), item);
+            tools.WriteVersionInfo(item);
+            return item;
+        }
+
         public static string Folder(string name)
         {
             return Directory.CreateDirectory(Path.Combine(Root, name)).FullName;
@@ -81,6 +112,7 @@ namespace SyroTec.Tests
 
         public void Dispose()
         {
+            RemoveSetups();
             foreach (string name in installed)
             {
                 try
