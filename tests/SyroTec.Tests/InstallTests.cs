@@ -45,6 +45,7 @@ namespace SyroTec.Tests
         {
             Setup("22047");
             string folder = Path.Combine(Root, "ny1");
+            Track("NyServer1");
             using (frmNyMelrefenService frm = new frmNyMelrefenService(21600, 1700, tools.GetAllLocalServiceSetups(Application.StartupPath)))
             {
                 FillAndInstall(frm, folder, Folder("ny1-db"), "NyServer1");
@@ -100,6 +101,7 @@ namespace SyroTec.Tests
         public void ConsoleInstallsTheNewestBetaPackage()
         {
             string folder = Path.Combine(Root, "konsoll1");
+            Track("Konsoll1");
             var (exit, output) = Run("-i20", "-f" + folder, "-d" + Folder("konsoll1-db"), "-t" + Root, "-c23555", "-p1720", "-nKonsoll1", "-s3");
 
             Assert.Equal(0, exit);

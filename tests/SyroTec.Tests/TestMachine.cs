@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using SyroTec.Models;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -74,7 +75,7 @@ namespace SyroTec.Tests
             using (Process p = new Process())
             {
                 p.StartInfo.FileName = "mono";
-                p.StartInfo.Arguments = "\"" + typeof(tools).Assembly.Location + "\" " + string.Join(" ", args);
+                p.StartInfo.Arguments = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyroTec.exe") + "\" " + string.Join(" ", args);
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
@@ -86,7 +87,7 @@ namespace SyroTec.Tests
 
         /// <summary>
         /// Installs a server from the update server's package for dbVersion the way the console
-        /// install does, and remembers it so its process is ended after the test.
+        /// install does, to be stopped and removed after the test.
         /// </summary>
         protected string Install(string name, string dbVersion, int messagePort, int serviceVersion = 2)
         {
@@ -106,8 +107,16 @@ namespace SyroTec.Tests
             Xunit.Assert.Equal(0, tools.InstallService(name, settings.InstallPath));
             tools.SetServiceParameter(name);
             tools.WriteRegistrySettings(settings, item);
-            installed.Add(name);
+            Track(name);
             return settings.InstallPath;
+        }
+
+        /// <summary>
+        /// Marks a service that the test installs, to be stopped and removed after it.
+        /// </summary>
+        protected void Track(string name)
+        {
+            installed.Add(name);
         }
 
         public void Dispose()
@@ -125,8 +134,9 @@ namespace SyroTec.Tests
                 }
                 catch (InvalidOperationException)
                 {
-                    // Removed by the test.
+                    // Not registered, or already removed by the test.
                 }
+                Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Services\" + name, false);
             }
         }
 
