@@ -50,16 +50,16 @@ namespace SyroTec.Tests
         }
 
         /// <summary>
-        /// Downloads the package for dbVersion beside the program as frmDownloadProgress does.
+        /// Downloads the service version 2 package for dbVersion beside the program as
+        /// frmDownloadProgress does.
         /// </summary>
-        protected static InstallItem Setup(string dbVersion, int serviceVersion = 2)
+        protected static void Setup(string dbVersion)
         {
-            InstallItem item = new InstallItem(0, dbVersion, "20", dbVersion, VersionType.MelrefenService) { ServiceVersion = serviceVersion };
-            item.LocalPath = Path.Combine(Application.StartupPath, serviceVersion == 2 ? "SetupFiles2" : "SetupFiles", dbVersion);
+            InstallItem item = new InstallItem(0, dbVersion, "20", dbVersion, VersionType.MelrefenService) { ServiceVersion = 2 };
+            item.LocalPath = Path.Combine(Application.StartupPath, "SetupFiles2", dbVersion);
             tools.PrepareLocalPath(item.LocalPath);
             tools.DownloadFile("20", Path.Combine(item.LocalPath, item.FileName), item);
             tools.WriteVersionInfo(item);
-            return item;
         }
 
         public static string Folder(string name)
