@@ -3,9 +3,12 @@
 // puts a script that starts this program) with the arguments
 //   /name="<name>" [/u] /LogToConsole=false "<folder>\MelrefenService.exe"
 // Install registers HKLM\SYSTEM\CurrentControlSet\Services\<name> with ImagePath the program's
-// full path; /u removes that key with its Parameters. Exit code 0 on success, 1 otherwise.
+// full path; /u first stops the service when it is running, through the same service manager
+// stand-in the program uses, then removes that key with its Parameters. Exit code 0 on success,
+// 1 otherwise.
 using System;
 using System.IO;
+using System.ServiceProcess;
 using Microsoft.Win32;
 
 namespace InstallUtil
@@ -47,6 +50,14 @@ namespace InstallUtil
                     {
                         Console.Error.WriteLine("Installutil: servicen " + name + " er ikke installert");
                         return 1;
+                    }
+                    using (ServiceController controller = new ServiceController(name))
+                    {
+                        if (controller.Status == ServiceControllerStatus.Running)
+                        {
+                            controller.Stop();
+                            controller.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                        }
                     }
                     services.DeleteSubKeyTree(name);
                     Console.WriteLine("Installutil: servicen " + name + " er fjernet");

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -81,6 +82,8 @@ namespace SyroTec.Tests
         {
             string folder = Install("Slett1", "22047", 1710);
             Registry.CurrentConfig.CreateSubKey(@"Software\Melrefen\Servers\Slett1").Close();
+            Assert.True(tools.StartService("Slett1"));
+            int pid = int.Parse(File.ReadAllText(Path.Combine(folder, "MelrefenService.exe.pid")).Split(' ')[0]);
             using (frmMelrefenServerAdmin frm = new frmMelrefenServerAdmin())
             {
                 frm.Show();
@@ -95,6 +98,7 @@ namespace SyroTec.Tests
             Assert.False(tools.ServiceExists("Slett1"));
             Assert.Null(Registry.CurrentConfig.OpenSubKey(@"Software\Melrefen\Servers\Slett1"));
             Assert.False(Directory.Exists(folder));
+            Assert.DoesNotContain(Process.GetProcesses(), p => p.Id == pid);
         }
 
         [Fact]
