@@ -88,6 +88,9 @@ namespace SyroTec
 
             using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SyroTec." + name + ".dll"))
             {
+                // Not embedded, such as a satellite resource assembly: left to the runtime.
+                if (stream == null)
+                    return null;
                 // Reads the whole resource into memory. The length is cast to int to fit
                 // ReadBytes.
                 var assembly = Assembly.Load(new BinaryReader(stream).ReadBytes((int)stream.Length));

@@ -91,6 +91,11 @@ namespace SyroTec
                             Environment.Exit(-1);
                         }
                     }
+                    else
+                    {
+                        Console.WriteLine("FEIL: Feil ved utpakking av filer. Avbryter.");
+                        Environment.Exit(-1);
+                    }
                 }
                 else
                 {
@@ -159,6 +164,13 @@ namespace SyroTec
             if (string.IsNullOrEmpty(service.Installdir))
             {
                 Console.WriteLine("INFO: Tjenesten mangler Installdir. Avbryter...\n");
+                return;
+            }
+
+            // Nothing is stopped or emptied when there is no package for the database version.
+            if (currentInstallItem == null)
+            {
+                Console.WriteLine("INFO: Fant ingen pakke for databaseversjon " + dbversion + ". Avbryter...\n");
                 return;
             }
 
