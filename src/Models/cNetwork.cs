@@ -51,7 +51,11 @@ namespace SyroTec.Models
         private Int32 ReadInt32()
         {
             byte[] buff = new byte[4];
-            if (stream.Read(buff, 0, 4) == 4)
+            // A read may return only part of the message, so read on until all four bytes came.
+            int read = 0, count;
+            while (read < 4 && (count = stream.Read(buff, read, 4 - read)) > 0)
+                read += count;
+            if (read == 4)
             {
                 if (BitConverter.IsLittleEndian)
                 {
@@ -111,8 +115,10 @@ namespace SyroTec.Models
             if (len > 0)
             {
                 byte[] buff = new byte[len];
-                stream.Read(buff, 0, len);
-                return Encoding.ASCII.GetString(buff, 0, len);
+                int read = 0, count;
+                while (read < len && (count = stream.Read(buff, read, len - read)) > 0)
+                    read += count;
+                return Encoding.ASCII.GetString(buff, 0, read);
             }
             return null;
         }
@@ -190,6 +196,7 @@ namespace SyroTec.Models
         /// <returns>true if connection  is sucessfull, false if not</returns>
         public bool Connect()
         {
+            client.Close();
             client = new TcpClient();
             try
             {
