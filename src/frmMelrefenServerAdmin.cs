@@ -429,8 +429,8 @@ namespace SyroTec
 		{
 			if (lvServers.SelectedItems.Count > 0)
 			{
-				frmServiceEgenskaper frm = new frmServiceEgenskaper(lvServers.SelectedItems[0].SubItems[0].Text);
-				frm.ShowDialog();
+				using (frmServiceEgenskaper frm = new frmServiceEgenskaper(lvServers.SelectedItems[0].SubItems[0].Text))
+					frm.ShowDialog();
 				FillDatagrid(tools.ListInstalledServers());
 			}
 		}
@@ -463,10 +463,10 @@ namespace SyroTec
 				string dbpath;
 				string instpath;
 				dbpath = lvServers.SelectedItems[0].SubItems[4].Text;
-				instpath = lvServers.SelectedItems[0].SubItems[5].Text;
+				instpath = tools.getServicePath(lvServers.SelectedItems[0].SubItems[0].Text);
 
-				frmKeybuild frm = new frmKeybuild(ServeraddressOrIp, port, dbpath, instpath);
-				frm.ShowDialog();
+				using (frmKeybuild frm = new frmKeybuild(ServeraddressOrIp, port, dbpath, instpath))
+					frm.ShowDialog();
 			}
 		}
 
@@ -497,9 +497,9 @@ namespace SyroTec
 				string ServiceName = lvServers.SelectedItems[0].SubItems[0].Text;
 				svr = tools.GetServiceParam(ServiceName);
 				svrpath = tools.getServicePath(ServiceName);
-				frmUpgradeService frm = new frmUpgradeService(ServiceName, svrpath, svr.DbPath,
-				  svr.DbVersion.ToString(), svr.DocumentRootPath, AvailableSetups);
-				frm.ShowDialog();
+				using (frmUpgradeService frm = new frmUpgradeService(ServiceName, svrpath, svr.DbPath,
+				  svr.DbVersion.ToString(), svr.DocumentRootPath, AvailableSetups))
+					frm.ShowDialog();
 			}
 
 			//oppdatere skjema..
