@@ -13,6 +13,7 @@ namespace SyroTec
     {
         private List<InstallItem> _Items;
         private int CurrentItemIndex;
+        private bool DownloadFailed;
         AutoResetEvent aResetEvent;
         public frmDownloadProgress()
         {
@@ -60,9 +61,9 @@ namespace SyroTec
             }
             this.Invoke(new Action(() =>
             {
-                lbFinished.Items.Add("All nedlasting fullført OK");
+                lbFinished.Items.Add(DownloadFailed ? "Nedlasting fullført med feil" : "All nedlasting fullført OK");
             }));
-            System.Windows.Forms.MessageBox.Show("Nedlasting ferdig");
+            System.Windows.Forms.MessageBox.Show(DownloadFailed ? "Nedlasting fullført med feil" : "Nedlasting ferdig");
             DialogResult = DialogResult.OK;
         }
         private void DownloadFileAsync(string url, string _localPath, string _user = null, string _pass = null)
@@ -90,11 +91,13 @@ namespace SyroTec
                 catch (UriFormatException ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    SkipFailedItem();
                     aResetEvent.Set();
                 }
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    SkipFailedItem();
                     aResetEvent.Set();
                 }
             }
@@ -105,6 +108,13 @@ namespace SyroTec
             WebClient client = (WebClient)sender;                        
             try
             {
+                // A failed or cancelled download writes no VersionInfo.xml, so it is not listed
+                // as a local setup.
+                if (e.Error != null || e.Cancelled)
+                {
+                    SkipFailedItem();
+                    throw e.Error ?? new OperationCanceledException();
+                }
                 tools.WriteVersionInfo(_Items[CurrentItemIndex]);
                 this.Invoke(new Action(() =>
                 {
@@ -136,6 +146,18 @@ namespace SyroTec
             }
         }
 
+
+        /// <summary>
+        /// Takes the current item off the to-do list without listing it as finished.
+        /// </summary>
+        private void SkipFailedItem()
+        {
+            DownloadFailed = true;
+            this.Invoke(new Action(() =>
+            {
+                lbToDo.Items.RemoveAt(0);
+            }));
+        }
 
         public void _client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {

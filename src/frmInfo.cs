@@ -71,8 +71,10 @@ namespace SyroTec
 
                     XmlDocument xmlDocument = new XmlDocument();
                     xmlDocument.XmlResolver = null;
-                    xmlDocument.Load(stream);
-                    stream.Close();
+                    using (stream)
+                    {
+                        xmlDocument.Load(stream);
+                    }
                     foreach (XmlNode Node in (vt == VersionType.MelrefenService ? xmlDocument.SelectNodes("/Services/Service") : xmlDocument.SelectNodes("/Cordels/Melrefen")))
                     {
                         InstallItem ii = new InstallItem();
@@ -201,7 +203,7 @@ namespace SyroTec
             btnDownloadMelrefenService.Enabled = true;
             btnCheckMelrefenServiceVersion.Visible = false;                        
             cbSelectAllServices.Enabled = true;
-            if(last > 0 && lbService.Items.Count > 0)
+            if(last >= 0 && lbService.Items.Count > 0)
                 lbService.SetItemChecked(lbService.Items.Count - 1, true);
         }
 

@@ -165,7 +165,8 @@ namespace SyroTec
 
         public static string TrimServicePath(string imgPath)
         {
-            return Path.GetDirectoryName(imgPath.Split(new Char[] { Char.Parse(" ") })[0].TrimStart(new Char[] { Char.Parse("\"") }).TrimEnd(new Char[] { Char.Parse("\"") }));
+            // A quoted program path may hold spaces, so it ends at the closing quote.
+            return Path.GetDirectoryName(imgPath.StartsWith("\"") ? imgPath.Split(new Char[] { Char.Parse("\"") })[1] : imgPath.Split(new Char[] { Char.Parse(" ") })[0]);
         }
 
 
@@ -292,7 +293,7 @@ namespace SyroTec
         {
             // get version infos from each subfolder of setupfiles (assume there are more than
             // one version of the service there..)
-            string[] subdirs = Directory.GetDirectories(Application.StartupPath.ToString());
+            string[] subdirs = Directory.GetDirectories(directory);
             List<InstallItem> result = new List<InstallItem>();
             foreach (string tmp in subdirs)
             {
@@ -300,7 +301,7 @@ namespace SyroTec
                 string subname = x[x.Length - 1];
                 if (subname.ToLower().Contains("setupfiles"))
                 {
-                    List<InstallItem> tmpResult = GetLocalServiceSetups(Path.Combine(Application.StartupPath, subname));
+                    List<InstallItem> tmpResult = GetLocalServiceSetups(Path.Combine(directory, subname));
                     result.AddRange(tmpResult);
                 }
             }
@@ -552,10 +553,11 @@ namespace SyroTec
                 {
                     List<InstallItem> _items = new List<InstallItem>();
 
-                    Stream data = wc.OpenRead(url);
                     XmlDocument root = new XmlDocument();
-                    root.Load(data);
-                    data.Close();
+                    using (Stream data = wc.OpenRead(url))
+                    {
+                        root.Load(data);
+                    }
                     XmlNodeList nodes;
                     if (vt == VersionType.MelrefenService)
                         nodes = root.SelectNodes("/Services/Service");

@@ -53,9 +53,8 @@ namespace SyroTec.Models
         {
             get
             {
-                if (_dbVersion.Length < 5)
-                    _dbVersion = "00000";
-                return ((_Type == VersionType.MelrefenService) ? "Service " : "Melrefen ") + _MelrefenVersion + " (" + _dbVersion.Substring(0, 1) + "." + _dbVersion.Substring(2, 1) + "." + _dbVersion.Substring(3, 2) + ") Release:" + _Release;
+                string shownVersion = (_dbVersion.Length < 5) ? "00000" : _dbVersion;
+                return ((_Type == VersionType.MelrefenService) ? "Service " : "Melrefen ") + _MelrefenVersion + " (" + shownVersion.Substring(0, 1) + "." + shownVersion.Substring(2, 1) + "." + shownVersion.Substring(3, 2) + ") Release:" + _Release;
             }
         }
     }
