@@ -59,11 +59,12 @@ namespace SyroTec
         private void btnInstallere_Click(object sender, EventArgs e)
         {
             // The combo box index is used directly on _ServiceVersions, so the items must stay in
-            // the order fillVersionList added them.
-            InstallItem i = _ServiceVersions[cbServiceVersion.SelectedIndex];
+            // the order fillVersionList added them. With no versions nothing is selected, and
+            // the package is missing.
+            InstallItem i = (cbServiceVersion.SelectedIndex < 0) ? null : _ServiceVersions[cbServiceVersion.SelectedIndex];
             if (CheckParameters())
             {
-                if (!File.Exists(String.Format(@"{0}\{1}", i.LocalPath, "MelrefenService.zip")))
+                if (i == null || !File.Exists(String.Format(@"{0}\{1}", i.LocalPath, "MelrefenService.zip")))
                 {
                     MessageBox.Show(this, "Finner ikke MelrefenService.zip", "Finner ikke fil", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     using (frmInfo frm = new frmInfo())
@@ -238,9 +239,9 @@ namespace SyroTec
             if (ServiceVersions.Count > 0 && ServiceVersions[cbServiceVersion.SelectedIndex].ServiceVersion == 2)
             {
                 txtNumSessions.Enabled = true;
-                // Every call resets the session count to 2, including the call made from
-                // CheckParameters.
-                txtNumSessions.Text = "2";
+                // An empty session count gets the default 2; an entered one is kept.
+                if (txtNumSessions.Text == "")
+                    txtNumSessions.Text = "2";
                 return true;
             }
             else
