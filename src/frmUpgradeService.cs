@@ -43,7 +43,7 @@ namespace SyroTec
 
             if (_PossibleServices.Count == 0)
             {
-                cbNewVersion.SelectedIndex = 0;
+                cbNewVersion.SelectedIndex = -1;
             }
             if (isServiceVersionUpgrade())
             {
@@ -52,7 +52,7 @@ namespace SyroTec
             }
             // A ServiceVersion 2 package also gets the sessions field when the registry already
             // says "V.2", so the field is editable for any version 2 target.
-            if ((!isServiceVersionUpgrade()) && (PossibleServices[cbNewVersion.SelectedIndex].ServiceVersion == 2))
+            if ((!isServiceVersionUpgrade()) && cbNewVersion.SelectedIndex >= 0 && (PossibleServices[cbNewVersion.SelectedIndex].ServiceVersion == 2))
             {
                 tbNumSessions.Enabled = true;
                 tbNumSessions.Text = "2";
@@ -85,11 +85,18 @@ namespace SyroTec
 
         private void btDoUpgrade_Click(object sender, EventArgs e)
         {
+            // With no local packages nothing is selected.
+            if (cbNewVersion.SelectedIndex < 0)
+            {
+                MessageBox.Show(this, "Finner ikke MelrefenService.zip. Avbryter.");
+                return;
+            }
             InstallItem item = PossibleServices[cbNewVersion.SelectedIndex];
             bool err = false;
-            // For a version upgrade, the registry values are written here, before the confirmation
-            // dialog below is shown.
-            if (isServiceVersionUpgrade())
+            // For a version upgrade, the fields are checked here and the registry values are
+            // written only once the confirmation dialog below is answered Yes.
+            bool versionUpgrade = isServiceVersionUpgrade();
+            if (versionUpgrade)
             {
                 // A version 2 server needs a document root. Without one, the handler returns
                 // before anything is stopped or written.
@@ -101,16 +108,7 @@ namespace SyroTec
                 }
                 // An empty sessions field sets err without a message. The stop and copy steps are
                 // then skipped, but the restart step still runs.
-                if (!tbNumSessions.Text.Equals(""))
-                {
-                    using (var _key = tools.OpenParametersKey(tbServiceName.Text, true))
-                    {
-                        _key.SetValue("Installversion", "V.2", Microsoft.Win32.RegistryValueKind.String);
-                        _key.SetValue("Installdir", tbServiceFolder.Text, Microsoft.Win32.RegistryValueKind.String);
-                        _key.SetValue("Numsessions", tbNumSessions.Text, Microsoft.Win32.RegistryValueKind.String);
-                    }
-                }
-                else
+                if (tbNumSessions.Text.Equals(""))
                 {
                     err = true;
                 }
@@ -121,10 +119,19 @@ namespace SyroTec
                 "\n\nDette medfører at alle brukere blir kastet ut av Melrefen!\n\nFortsette?", "Bekrefte oppdatering",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
+                if (versionUpgrade && !err)
+                {
+                    using (var _key = tools.OpenParametersKey(tbServiceName.Text, true))
+                    {
+                        _key.SetValue("Installversion", "V.2", Microsoft.Win32.RegistryValueKind.String);
+                        _key.SetValue("Installdir", tbServiceFolder.Text, Microsoft.Win32.RegistryValueKind.String);
+                        _key.SetValue("Numsessions", tbNumSessions.Text, Microsoft.Win32.RegistryValueKind.String);
+                    }
+                }
 
-                // The log window lives only for this block. On failure it is disposed when the
-                // using ends, and the form stays open.
-                using (frmLogg logg = new frmLogg())
+                // The log window stays open after a failure, so its steps can be read; the user
+                // closes it. On success it is closed and disposed below.
+                frmLogg logg = new frmLogg();
                 {
                     logg.Show();
 
@@ -199,11 +206,13 @@ namespace SyroTec
                         }
                     }
                     // On success the log is closed and the form closes. On error the log stays
-                    // visible until the using block ends.
+                    // open.
                     if (!err)
                     {
                         logg.AddToLog("Service oppdatert OK");
                         logg.Close();
+                        // Mono leaves a form open while a modal one is active, so it is disposed too.
+                        logg.Dispose();
                         MessageBox.Show(this, "Service oppdatert OK");
                         Close();
                         return;
