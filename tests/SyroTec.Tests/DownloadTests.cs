@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -34,6 +35,20 @@ namespace SyroTec.Tests
             var setups = tools.GetAllLocalServiceSetups(Application.StartupPath).Where(s => s.LocalPath.StartsWith(setupFiles2));
             Assert.Equal(new[] { "22046", "22047" }, setups.Select(s => s.dbVersion).OrderBy(v => v));
             Assert.All(setups, s => Assert.True(File.Exists(Path.Combine(s.LocalPath, "MelrefenService.zip"))));
+        }
+
+        [Fact]
+        public void AFailedDownloadIsNeitherKeptAsASetupNorReportedAsDone()
+        {
+            InstallItem unknown = new InstallItem(0, "22099", "20", "2.0.99", VersionType.MelrefenService) { ServiceVersion = 2, LocalPath = Folder("feil/22099") };
+            using (frmDownloadProgress frm = new frmDownloadProgress(new List<InstallItem> { unknown }))
+            {
+                Ui ui = Ui.Run(() => frm.ShowDialog());
+
+                Assert.DoesNotContain("Nedlasting ferdig", ui.Messages);
+                Assert.DoesNotContain(unknown.VisibleName, Field<ListBox>(frm, "lbFinished").Items.Cast<string>());
+            }
+            Assert.Empty(tools.GetLocalServiceSetups(Path.Combine(Root, "feil")));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -24,21 +25,23 @@ namespace SyroTec.Tests
                 return key?.GetValue("ImagePath")?.ToString();
         }
 
-        static Ui FillAndInstall(frmNyMelrefenService frm, string folder, string dbPath, string name)
+        static Ui FillAndInstall(frmNyMelrefenService frm, string folder, string dbPath, string name, params Func<bool>[] then)
         {
-            return Ui.Run(() => frm.ShowDialog(), DialogResult.OK, () =>
+            return Ui.Run(() => frm.ShowDialog(), DialogResult.OK, new Func<bool>[] { () =>
             {
                 Field<TextBox>(frm, "txtInstallFolder").Text = folder;
                 Field<TextBox>(frm, "txtDbPath").Text = dbPath;
                 Field<TextBox>(frm, "txtDocPath").Text = Root;
                 Field<TextBox>(frm, "txtServerName").Text = name;
+                if (Field<TextBox>(frm, "txtNumSessions").Enabled)
+                    Field<TextBox>(frm, "txtNumSessions").Text = "5";
                 frm.BeginInvoke(new Action(Field<Button>(frm, "btnInstallere").PerformClick));
                 return true;
-            }, () =>
+            } }.Concat(then).Concat(new Func<bool>[] { () =>
             {
                 frm.BeginInvoke(new Action(frm.Close));
                 return true;
-            });
+            } }).ToArray());
         }
 
         [Fact]
@@ -58,7 +61,7 @@ namespace SyroTec.Tests
             Assert.Equal("1700", Parameter("NyServer1", "MessageServerPort"));
             Assert.Equal("V.2", Parameter("NyServer1", "Installversion"));
             Assert.Equal(folder, Parameter("NyServer1", "Installdir"));
-            Assert.Equal("2", Parameter("NyServer1", "Numsessions"));
+            Assert.Equal("5", Parameter("NyServer1", "Numsessions"));
             Assert.Contains(tools.ListInstalledServers(), s => s.Navn == "nyserver1" && s.MsgPort == 1700);
         }
 
@@ -75,6 +78,23 @@ namespace SyroTec.Tests
             }
             Assert.False(tools.ServiceExists("NyServer2"));
             Assert.False(Directory.Exists(Path.Combine(Root, "ny2")));
+        }
+
+        [Fact]
+        public void NewServerWithNoVersionsAsksForADownload()
+        {
+            using (frmNyMelrefenService frm = new frmNyMelrefenService(21602, 1702, new List<InstallItem>()))
+            {
+                Ui ui = FillAndInstall(frm, Path.Combine(Root, "ny3"), Folder("ny3-db"), "NyServer3", () =>
+                {
+                    frmInfo info = Application.OpenForms.OfType<frmInfo>().FirstOrDefault(f => f.Visible);
+                    info?.BeginInvoke(new Action(info.Close));
+                    return info != null;
+                });
+
+                Assert.Equal(new[] { "Finner ikke MelrefenService.zip" }, ui.Messages);
+            }
+            Assert.False(tools.ServiceExists("NyServer3"));
         }
 
         [Fact]
@@ -174,6 +194,7 @@ namespace SyroTec.Tests
         {
             Assert.Equal("/srv/s1", tools.TrimServicePath("/srv/s1/MelrefenService.exe Server1"));
             Assert.Equal("/srv/s1", tools.TrimServicePath("\"/srv/s1/MelrefenService.exe\" Server1"));
+            Assert.Equal("/srv/min mappe", tools.TrimServicePath("\"/srv/min mappe/MelrefenService.exe\" Server1"));
         }
     }
 }

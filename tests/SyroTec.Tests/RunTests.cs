@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SyroTec.Models;
@@ -126,6 +130,46 @@ namespace SyroTec.Tests
         }
 
         [Fact]
+        public void UpgradeAnsweredNoChangesNothingAndAFailedOneKeepsItsLog()
+        {
+            Install("Opp2", "11035", 1751, 1);
+            Setup("22047");
+            List<InstallItem> packages = tools.GetAllLocalServiceSetups(Application.StartupPath);
+            using (frmUpgradeService frm = new frmUpgradeService("Opp2", tools.getServicePath("Opp2"), Root, "0", Root, packages))
+            {
+                Ui.Run(() => Click(frm, "btDoUpgrade_Click"), DialogResult.No);
+                Assert.Equal("V.1", tools.GetServiceParam("Opp2").ServerVersion);
+
+                File.Delete(Path.Combine(packages.Single().LocalPath, "MelrefenService.zip"));
+                Ui.Run(() => Click(frm, "btDoUpgrade_Click"), DialogResult.Yes);
+            }
+            frmLogg logg = Application.OpenForms.OfType<frmLogg>().Single();
+            Assert.Equal("Det oppstod feil ved oppdatering av service!", Field<ListBox>(logg, "lbLogg").Items.Cast<string>().Last());
+            logg.Close();
+        }
+
+        [Fact]
+        public void NetworkReadsAStringThatArrivesInPieces()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (cNetwork network = new cNetwork("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port))
+            {
+                Assert.True(network.Connect());
+                using (TcpClient peer = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = peer.GetStream();
+                    stream.Write(new byte[] { 0, 0, 0, 10, (byte)'M', (byte)'e', (byte)'l', (byte)'r', (byte)'e' }, 0, 9);
+                    Task later = Task.Delay(300).ContinueWith(t => stream.Write(Encoding.ASCII.GetBytes("fen20"), 0, 5));
+
+                    Assert.Equal("Melrefen20", network.ReadString());
+                    later.Wait();
+                }
+            }
+            listener.Stop();
+        }
+
+        [Fact]
         public void KeybuildShowsTheServicesAnswer()
         {
             Install("Key1", "22047", 1760);
@@ -168,6 +212,18 @@ namespace SyroTec.Tests
             Assert.False(File.Exists(Path.Combine(folder, "gammel.txt")));
             Assert.True(File.Exists(Path.Combine(folder, "MelrefenService.exe")));
             Assert.Equal("Kjører", tools.CheckServiceStatus("Konsoll9"));
+        }
+
+        [Fact]
+        public void ConsoleUpgradeWithNoPackageForTheServersVersionLeavesItsFiles()
+        {
+            string folder = Install("Konsoll8", "22047", 1769);
+
+            var (exit, output) = Run("-o", "-nKonsoll8");
+
+            Assert.Equal(0, exit);
+            Assert.Contains("INFO: Fant ingen pakke for databaseversjon 0. Avbryter...", output);
+            Assert.True(File.Exists(Path.Combine(folder, "MelrefenService.exe")));
         }
 
         [Fact]
@@ -234,6 +290,11 @@ namespace SyroTec.Tests
             Assert.True(IsVersionUpgrade("V.1", 1));
             Assert.False(IsVersionUpgrade("V.2", 1));
             Assert.False(IsVersionUpgrade("V.1", 0));
+            using (frmUpgradeService frm = new frmUpgradeService("Regel1", Root, Root, "0", Root, new List<InstallItem>()))
+            {
+                Ui ui = Ui.Run(() => Click(frm, "btDoUpgrade_Click"));
+                Assert.Equal(new[] { "Finner ikke MelrefenService.zip. Avbryter." }, ui.Messages);
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using SyroTec.Models;
 using Xunit;
 
@@ -14,6 +16,14 @@ namespace SyroTec.Tests
             Assert.Equal(0, exit);
             Assert.Contains("Parametere for ny installasjon", output);
             Assert.Contains("Parametere for oppgradering", output);
+        }
+
+        [Fact]
+        public void AnAssemblyThatIsNotEmbeddedIsLeftToTheRuntime()
+        {
+            MethodInfo findAssembly = typeof(tools).Assembly.GetType("SyroTec.Program").GetMethod("FindAssembly", BindingFlags.NonPublic | BindingFlags.Static);
+
+            Assert.Null(findAssembly.Invoke(null, new object[] { null, new ResolveEventArgs("SyroTec.resources, Culture=nb-NO") }));
         }
 
         [Fact]
