@@ -80,8 +80,8 @@ namespace SyroTec
 
         private static System.Reflection.Assembly FindAssembly(object sender, ResolveEventArgs args)
         {
-            // Uses only the simple name. "Ionic.Zip, Version=..." becomes "Ionic.Zip", which is
-            // looked up as the resource "SyroTec.Ionic.Zip.dll".
+            // Uses only the simple name. "DotNetZip, Version=..." becomes "DotNetZip", which is
+            // looked up as the resource "SyroTec.DotNetZip.dll".
             String name = new AssemblyName(args.Name).Name;
             if (dlls.ContainsKey(name))
                 return dlls[name];
