@@ -2,7 +2,6 @@ using SyroTec.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
@@ -34,7 +33,6 @@ namespace SyroTec
 
             // args[0] is the executable path, so a length of 1 means no user arguments.
             string[] args = Environment.GetCommandLineArgs();
-            string numArgs = args.Count().ToString();
 
             try
             {

@@ -245,7 +245,6 @@ namespace SyroTec
                 switch (a.Substring(0, 2))
                 {
                     case "-i":
-                        var _installtype = p.Substring(2, a.Length - 2);
                         if (p.Substring(2, a.Length - 2) == "19")
                         {
                             InstallType = SetupType.InstallMelrefen19;
@@ -285,7 +284,7 @@ namespace SyroTec
                     // servers. "-a2.0.47" filters on that version.
                     case "-a":
                         InstallSettings.UpgradeAllServices = true;
-                        InstallSettings.SelectedDatabaseVersion = p.Substring(2, a.Length - 2); ;
+                        InstallSettings.SelectedDatabaseVersion = p.Substring(2, a.Length - 2);
                         break;
                 }
             }

@@ -47,8 +47,7 @@ namespace SyroTec
                 string url;
                 if (Item.Type == VersionType.MelrefenService)
                 {
-                    string sv = Item.ServiceVersion.ToString();
-                    url = "http://update.example/MelrefenServer/DownloadServiceEx.php?dbver=" + Item.dbVersion + "&servicever=" + sv;
+                    url = "http://update.example/MelrefenServer/DownloadServiceEx.php?dbver=" + Item.dbVersion + "&servicever=" + Item.ServiceVersion;
                 }
                 else
                 {

@@ -460,10 +460,8 @@ namespace SyroTec
 			if (lvServers.SelectedItems.Count == 1)
 			{
 				int port = System.Convert.ToInt32(lvServers.SelectedItems[0].SubItems[3].Text);
-				string dbpath;
-				string instpath;
-				dbpath = lvServers.SelectedItems[0].SubItems[4].Text;
-				instpath = tools.getServicePath(lvServers.SelectedItems[0].SubItems[0].Text);
+				string dbpath = lvServers.SelectedItems[0].SubItems[4].Text;
+				string instpath = tools.getServicePath(lvServers.SelectedItems[0].SubItems[0].Text);
 
 				using (frmKeybuild frm = new frmKeybuild(ServeraddressOrIp, port, dbpath, instpath))
 					frm.ShowDialog();

@@ -121,11 +121,10 @@ namespace SyroTec
 
         private void btnInstallFolder_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog f = new FolderBrowserDialog();
-            f.Description = "Velg Installasjons mappen for Melrefen servicen";
-            f.SelectedPath = txtInstallFolder.Text;
-            using (FolderBrowserDialog fbd = f)
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
             {
+                fbd.Description = "Velg Installasjons mappen for Melrefen servicen";
+                fbd.SelectedPath = txtInstallFolder.Text;
                 if (fbd.ShowDialog() == DialogResult.OK)
                 {
                     txtInstallFolder.Text = fbd.SelectedPath;
@@ -138,11 +137,10 @@ namespace SyroTec
 
         private void btnDbPath_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog f = new FolderBrowserDialog();
-            f.Description = "Velg plassering av databasen";
-            f.SelectedPath = txtDbPath.Text;
-            using (FolderBrowserDialog fbd = f)
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
             {
+                fbd.Description = "Velg plassering av databasen";
+                fbd.SelectedPath = txtDbPath.Text;
                 if (fbd.ShowDialog() == DialogResult.OK)
                 {
                     txtDbPath.Text = fbd.SelectedPath;
@@ -156,11 +154,10 @@ namespace SyroTec
         /// </summary>
         private void btnDocPath_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog f = new FolderBrowserDialog();
-            f.Description = "Velg plassering for dokumenter osv. Dette er normalt Cordelmappen.";
-            f.SelectedPath = txtDocPath.Text;
-            using (FolderBrowserDialog fbd = f)
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
             {
+                fbd.Description = "Velg plassering for dokumenter osv. Dette er normalt Cordelmappen.";
+                fbd.SelectedPath = txtDocPath.Text;
                 if (fbd.ShowDialog() == DialogResult.OK)
                 {
                     txtDocPath.Text = fbd.SelectedPath;

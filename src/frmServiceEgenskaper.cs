@@ -40,7 +40,7 @@ namespace SyroTec
 			// Throws if the stored level is outside 0 to 2, the range the three combo items allow.
 			cmbLogglevel.SelectedIndex = srv.Logglevel;
 			// Throws if the stored value lies outside the control's Minimum and Maximum.
-			nudPreviewLevel.Value = (decimal)srv.PreviewLevel;
+			nudPreviewLevel.Value = srv.PreviewLevel;
 
 			// The start/stop button's caption doubles as its state, so the Click handler relies on
 			// exactly "Start" or "Stop" being set here.

@@ -110,8 +110,7 @@ namespace SyroTec
                 Installdir = "",
                 ServerVersion = "",
                 ServiceStatus = ""
-            }; ;
-            service.Navn = _srvName;
+            };
             using (RegistryKey rkParam = OpenParametersKey(_srvName, false))
             {
                 if (rkParam != null)
@@ -166,7 +165,7 @@ namespace SyroTec
         public static string TrimServicePath(string imgPath)
         {
             // A quoted program path may hold spaces, so it ends at the closing quote.
-            return Path.GetDirectoryName(imgPath.StartsWith("\"") ? imgPath.Split(new Char[] { Char.Parse("\"") })[1] : imgPath.Split(new Char[] { Char.Parse(" ") })[0]);
+            return Path.GetDirectoryName(imgPath.StartsWith("\"") ? imgPath.Split('"')[1] : imgPath.Split(' ')[0]);
         }
 
 
