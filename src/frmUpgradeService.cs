@@ -132,95 +132,93 @@ namespace SyroTec
                 // The log window stays open after a failure, so its steps can be read; the user
                 // closes it. On success it is closed and disposed below.
                 frmLogg logg = new frmLogg();
+                logg.Show();
+
+                //STEG 1 - stoppe servic
+                if (tools.CheckServiceStatus(tbServiceName.Text) == "Kjører")
                 {
-                    logg.Show();
-
-                    //STEG 1 - stoppe servic
-                    if (tools.CheckServiceStatus(tbServiceName.Text) == "Kjører")
+                    logg.AddToLog("Stopper servicen " + tbServiceName.Text);
+                    if (tools.StopService(tbServiceName.Text))
                     {
-                        logg.AddToLog("Stopper servicen " + tbServiceName.Text);
-                        if (tools.StopService(tbServiceName.Text))
-                        {
-                            logg.AddToLog("Service stoppet ok");
-                        }
-                        else
-                        {
-                            logg.AddToLog("Kunne ikke stoppe service!");
-                            err = true;
-                        }
-                    }
-                    else if (tools.CheckServiceStatus(tbServiceName.Text) == "Ukjent")
-                    {
-                        // An unknown status counts as a failure, so no files are touched while the
-                        // service might still be running.
-                        logg.AddToLog("Kunne ikke stoppe service! Ukjent status.");
-                        err = true;
-                    }
-                    // Files are replaced only if the service was stopped here or was already not
-                    // running.
-                    if (!err)
-                    {
-                        //STEG 2 - slette nåværende filer
-                        string filename = Path.Combine(item.LocalPath, item.FileName);
-                        if (File.Exists(filename))
-                        {
-                            // Full wipe only for a version upgrade, and only when the service
-                            // folder has no "data" subfolder. Otherwise the new files are copied
-                            // over the old ones.
-                            if (isServiceVersionUpgrade() && !Directory.Exists(Path.Combine(tbServiceFolder.Text, "data")))
-                            {
-                                logg.AddToLog("Sletter gamle filer...");
-                                tools.EmptyDirectory(new DirectoryInfo(tbServiceFolder.Text), true);
-                            }
-                            //STEG 3 - kopiere filer til riktig mappe
-                            logg.AddToLog("Starter kopiering av filer...");
-                            if (!tools.CopyServiceToFolder(tbServiceFolder.Text, filename))
-                            {
-                                logg.AddToLog("Feil ved kopiering av filer. Avbryter.");
-                                err = true;
-                            }
-                            else
-                            {
-                                logg.AddToLog("Kopiering av filer fullført OK");
-                            }
-                        }
-                        else
-                        {
-                            // The message names MelrefenService.zip, but the path checked is the
-                            // selected package's LocalPath plus FileName.
-                            logg.AddToLog("Finner ikke MelrefenService.zip. Avbryter.");
-                            err = true;
-                        }
-                    }
-
-                    //STEP 4 - starte service på nytt hvis den er stoppet
-                    if (tools.CheckServiceStatus(tbServiceName.Text) == "Stoppet")
-                    {
-                        // Runs even after an earlier error, so a service stopped above is started
-                        // again where possible.
-                        logg.AddToLog("Starter service på nytt");
-                        if (!tools.StartService(tbServiceName.Text, false))
-                        {
-                            logg.AddToLog("Klarte ikke starte service på nytt!");
-                            err = true;
-                        }
-                    }
-                    // On success the log is closed and the form closes. On error the log stays
-                    // open.
-                    if (!err)
-                    {
-                        logg.AddToLog("Service oppdatert OK");
-                        logg.Close();
-                        // Mono leaves a form open while a modal one is active, so it is disposed too.
-                        logg.Dispose();
-                        MessageBox.Show(this, "Service oppdatert OK");
-                        Close();
-                        return;
+                        logg.AddToLog("Service stoppet ok");
                     }
                     else
                     {
-                        logg.AddToLog("Det oppstod feil ved oppdatering av service!");
+                        logg.AddToLog("Kunne ikke stoppe service!");
+                        err = true;
                     }
+                }
+                else if (tools.CheckServiceStatus(tbServiceName.Text) == "Ukjent")
+                {
+                    // An unknown status counts as a failure, so no files are touched while the
+                    // service might still be running.
+                    logg.AddToLog("Kunne ikke stoppe service! Ukjent status.");
+                    err = true;
+                }
+                // Files are replaced only if the service was stopped here or was already not
+                // running.
+                if (!err)
+                {
+                    //STEG 2 - slette nåværende filer
+                    string filename = Path.Combine(item.LocalPath, item.FileName);
+                    if (File.Exists(filename))
+                    {
+                        // Full wipe only for a version upgrade, and only when the service
+                        // folder has no "data" subfolder. Otherwise the new files are copied
+                        // over the old ones.
+                        if (isServiceVersionUpgrade() && !Directory.Exists(Path.Combine(tbServiceFolder.Text, "data")))
+                        {
+                            logg.AddToLog("Sletter gamle filer...");
+                            tools.EmptyDirectory(new DirectoryInfo(tbServiceFolder.Text), true);
+                        }
+                        //STEG 3 - kopiere filer til riktig mappe
+                        logg.AddToLog("Starter kopiering av filer...");
+                        if (!tools.CopyServiceToFolder(tbServiceFolder.Text, filename))
+                        {
+                            logg.AddToLog("Feil ved kopiering av filer. Avbryter.");
+                            err = true;
+                        }
+                        else
+                        {
+                            logg.AddToLog("Kopiering av filer fullført OK");
+                        }
+                    }
+                    else
+                    {
+                        // The message names MelrefenService.zip, but the path checked is the
+                        // selected package's LocalPath plus FileName.
+                        logg.AddToLog("Finner ikke MelrefenService.zip. Avbryter.");
+                        err = true;
+                    }
+                }
+
+                //STEP 4 - starte service på nytt hvis den er stoppet
+                if (tools.CheckServiceStatus(tbServiceName.Text) == "Stoppet")
+                {
+                    // Runs even after an earlier error, so a service stopped above is started
+                    // again where possible.
+                    logg.AddToLog("Starter service på nytt");
+                    if (!tools.StartService(tbServiceName.Text, false))
+                    {
+                        logg.AddToLog("Klarte ikke starte service på nytt!");
+                        err = true;
+                    }
+                }
+                // On success the log is closed and the form closes. On error the log stays
+                // open.
+                if (!err)
+                {
+                    logg.AddToLog("Service oppdatert OK");
+                    logg.Close();
+                    // Mono leaves a form open while a modal one is active, so it is disposed too.
+                    logg.Dispose();
+                    MessageBox.Show(this, "Service oppdatert OK");
+                    Close();
+                    return;
+                }
+                else
+                {
+                    logg.AddToLog("Det oppstod feil ved oppdatering av service!");
                 }
             }
         }
