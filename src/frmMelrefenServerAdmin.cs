@@ -175,7 +175,7 @@ namespace SyroTec
 		{
 			try
 			{
-				Microsoft.Win32.Registry.CurrentConfig.DeleteSubKey(string.Format("{0}\\{1}", "Software\\Melrefen\\Servers", KeyName), false);
+				Microsoft.Win32.Registry.CurrentConfig.DeleteSubKey(string.Format("{0}\\{1}", tools._RegRootPath, KeyName), false);
 				return true;
 			}
 			catch (Exception ex)

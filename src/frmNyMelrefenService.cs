@@ -346,7 +346,7 @@ namespace SyroTec
         {
             // CreateSubKey opens the key if it exists. A missing ImagePath defaults to "", which
             // would leave " name".
-            using (RegistryKey ck = Registry.LocalMachine.CreateSubKey(String.Format(@"{0}\{1}", @"SYSTEM\CurrentControlSet\services", paramNavn)))
+            using (RegistryKey ck = Registry.LocalMachine.CreateSubKey(String.Format(@"{0}\{1}", tools._RegServicesPath, paramNavn)))
             {
                 string imgPath = ck.GetValue("ImagePath", "").ToString();
                 // This appends the service name as an argument, for example
