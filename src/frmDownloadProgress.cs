@@ -117,7 +117,7 @@ namespace SyroTec
                 tools.WriteVersionInfo(_Items[CurrentItemIndex]);
                 this.Invoke(new Action(() =>
                 {
-                    lbOperation.Text = "Nedlasting fullført - " + (string)e.UserState;
+                    lbOperation.Text = "Nedlasting fullført - " + e.UserState;
                 }));
                 this.Invoke(new Action(() =>
                 {
@@ -173,8 +173,8 @@ namespace SyroTec
 
         private void frmDownloadProgress_Shown(object sender, EventArgs e)
         {
-            Thread o = new Thread(StartDownload);
-            o.Start();
+            Thread downloadThread = new Thread(StartDownload);
+            downloadThread.Start();
         }
 
         private void lbToDo_SelectedIndexChanged(object sender, EventArgs e)

@@ -138,7 +138,7 @@ namespace SyroTec
         }
         private void btnDownloadMelrefenService_Click(object sender, EventArgs e)
         {
-            List<InstallItem> l = new List<InstallItem>();
+            List<InstallItem> downloads = new List<InstallItem>();
             foreach (InstallItem Item in lbService.CheckedItems)
             {
                 string LocalPath;
@@ -160,9 +160,9 @@ namespace SyroTec
                     
                 tools.PrepareLocalPath(LocalPath);
                 Item.LocalPath = LocalPath;
-                l.Add(Item);
+                downloads.Add(Item);
             }            
-            using (frmDownloadProgress f = new frmDownloadProgress(l))
+            using (frmDownloadProgress f = new frmDownloadProgress(downloads))
             {
                 f.ShowDialog();
                 if (f.DialogResult == DialogResult.OK)
